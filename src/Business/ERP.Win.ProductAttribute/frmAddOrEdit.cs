@@ -1,0 +1,411 @@
+namespace ERP.Win.ProductAttribute
+{
+    using Romens.Common.Win;
+    using Romens.Common.Win.Controls;
+    using Romens.RCP.NET;
+    using System;
+    using System.Collections;
+    using System.ComponentModel;
+    using System.Data;
+    using System.Drawing;
+    using System.Runtime.CompilerServices;
+    using System.Windows.Forms;
+
+    public class frmAddOrEdit : FormBase
+    {
+        private Button btnCancle;
+        private Button btnOK;
+        private IContainer components;
+        public string dataItemTypeGuid;
+        private string newCode;
+        public string editGuid;
+        public string flag;
+        private GroupBox groupBox1;
+        private bool isRefresh;
+        private Romens.RCP.NET.NetAccesser accesser;
+        private Romens.Common.Win.Controls.RmText rmTxtCode;
+        private Romens.Common.Win.Controls.RmText rmTxtName;
+        private Romens.Common.Win.Controls.RmText rmTxtNotes;
+
+        public frmAddOrEdit()
+        {
+            this.flag = "";
+            this.editGuid = "";
+            this.dataItemTypeGuid = "";
+            this.newCode = "";
+            this.isRefresh = false;
+            this.accesser = null;
+            this.InitializeComponent();
+            base.Load += new EventHandler(this.frmAddOrEdit_Load);
+            this.btnOK.Click += new EventHandler(this.btnOK_Click);
+            this.btnCancle.Click += new EventHandler(this.btnCancle_Click);
+        }
+
+        private string GetNewMaxCode(string code)
+        {
+            try
+            {
+                int num;
+                if (code == "")
+                {
+                    return "1";
+                }
+                if (code.Length == 1)
+                {
+                    code = (Convert.ToInt32(code) + 1).ToString();
+                    return code;
+                }
+                int num2 = 0;
+                int length = this.newCode.Length;
+                char[] anyOf = new char[length];
+                anyOf = code.ToCharArray();
+                for (num = anyOf.Length - 1; num > 0; num--)
+                {
+                    if (!((anyOf[num] >= '0') && (anyOf[num] <= '9')))
+                    {
+                        num2 = num;
+                        break;
+                    }
+                }
+                string str2 = code.Substring(0, num2 + 1);
+                string str3 = code.Substring(num2 + 1, code.Length - str2.Length);
+                int num3 = Convert.ToInt32(str3) + 1;
+                if ((num3.ToString().Length + str2.Length) < length)
+                {
+                    code = str2 + num3.ToString().PadLeft(length - str2.Length, '0');
+                    return code;
+                }
+                code = str2 + num3.ToString();
+            }
+            catch (Exception exception)
+            {
+                base.ShowMessage(exception.Message);
+                return "";
+            }
+            return code;
+        }
+
+        private void LoadData()
+        {
+            try
+            {
+                if (this.flag == "新增")
+                {
+                    this.newCode = this.ReturnMaxCode(this.dataItemTypeGuid);
+                    this.rmTxtCode.Text = this.GetNewMaxCode(this.newCode);
+                    this.rmTxtName.Text = "";
+                    this.rmTxtNotes.Text = "";
+                    this.rmTxtCode.Focus();
+                }
+                else if (this.flag == "修改")
+                {
+                    if (this.editGuid == "")
+                    {
+                        base.ShowMessage("加载修改数据失败！");
+                        base.Close();
+                    }
+                    else
+                    {
+                        this.accesser = new Romens.RCP.NET.NetAccesser(base.FacadeURL, base.LinkType);
+                        object obj2 = this.accesser.DoPostBack("ProductAttribute", Romens.Common.PublicString.UserGuid, "LoadEditData", this.editGuid);
+                        if (this.accesser.HasError)
+                        {
+                            base.ShowMessage(this.accesser.Error.Message);
+                        }
+                        else if (obj2 != null)
+                        {
+                            DataTable table = new DataTable();
+                            table = (DataTable)obj2;
+                            this.rmTxtCode.Text = table.Rows[0]["Code"].ToString();
+                            this.rmTxtName.Text = table.Rows[0]["Name"].ToString();
+                            this.rmTxtNotes.Text = table.Rows[0]["Notes"].ToString();
+                            this.rmTxtCode.Focus();
+                        }
+                    }
+                }
+            }
+            catch (Exception exception)
+            {
+                base.ShowMessage(exception.Message);
+            }
+        }
+
+        private void SaveData()
+        {
+            try
+            {
+                this.accesser = new Romens.RCP.NET.NetAccesser(base.FacadeURL, base.LinkType);
+                Hashtable paras = new Hashtable();
+                string str = base.GetHelpCode(this.rmTxtName.Text).ToString();
+                paras.Add("Flag", this.flag);
+                paras.Add("EditGuid", this.editGuid);
+                paras.Add("Code", this.rmTxtCode.Text);
+                paras.Add("Name", this.rmTxtName.Text);
+                paras.Add("HelpCode", str);
+                paras.Add("Notes", this.rmTxtNotes.Text);
+                paras.Add("DataItemTypeGuid", this.dataItemTypeGuid);
+                object obj2 = this.accesser.DoPostBack("ProductAttribute", Romens.Common.PublicString.UserGuid, "SaveData", paras);
+                if (this.accesser.HasError)
+                {
+                    base.ShowMessage(this.accesser.Error.Message);
+                }
+                else if (obj2 != null)
+                {
+                    if (obj2.ToString() != "")
+                    {
+                        base.ShowMessage(obj2.ToString());
+                        this.rmTxtCode.Focus();
+                    }
+                    else
+                    {
+                        base.ShowMessage("保存成功！");
+                        this.isRefresh = true;
+                        this.newCode = this.ReturnMaxCode(this.dataItemTypeGuid);
+                        this.rmTxtCode.Text = this.GetNewMaxCode(this.newCode);
+                        this.rmTxtName.Text = "";
+                        this.rmTxtNotes.Text = "";
+                        this.rmTxtCode.Focus();
+                    }
+                }
+            }
+            catch (Exception exception)
+            {
+                base.ShowMessage(exception.Message);
+            }
+        }
+
+        private string ReturnMaxCode(string branchGuid)
+        {
+            try
+            {
+                this.accesser = new Romens.RCP.NET.NetAccesser(base.FacadeURL, base.LinkType);
+                object obj2 = this.accesser.DoPostBack("ProductAttribute", Romens.Common.PublicString.UserGuid, "ReturnMaxCode", this.dataItemTypeGuid);
+                if (this.accesser.HasError)
+                {
+                    return "";
+                }
+                if (obj2 == null)
+                {
+                    return "";
+                }
+                return obj2.ToString();
+            }
+            catch (Exception exception)
+            {
+                base.ShowMessage(exception.Message);
+                return "";
+            }
+        }
+
+        private void btnCancle_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (this.isRefresh)
+                {
+                    base.DialogResult = DialogResult.OK;
+                }
+                else
+                {
+                    base.DialogResult = DialogResult.Cancel;
+                }
+            }
+            catch (Exception exception)
+            {
+                base.ShowMessage(exception.Message);
+            }
+        }
+
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                this.SaveData();
+            }
+            catch (Exception exception)
+            {
+                base.ShowMessage(exception.Message);
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (this.components != null))
+            {
+                this.components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void frmAddOrEdit_Load(object sender, EventArgs e)
+        {
+            try
+            {
+                this.LoadData();
+            }
+            catch (Exception exception)
+            {
+                base.ShowMessage(exception.Message);
+            }
+        }
+
+        private void InitializeComponent()
+        {
+            this.rmTxtCode = new Romens.Common.Win.Controls.RmText();
+            this.rmTxtName = new Romens.Common.Win.Controls.RmText();
+            this.rmTxtNotes = new Romens.Common.Win.Controls.RmText();
+            this.btnOK = new System.Windows.Forms.Button();
+            this.btnCancle = new System.Windows.Forms.Button();
+            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            base.SuspendLayout();
+            this.rmTxtCode.AimField = "";
+            this.rmTxtCode.AttachInfo = "";
+            this.rmTxtCode.AutoTab = true;
+            this.rmTxtCode.Caption = "编号：";
+            this.rmTxtCode.CaptionWidth = 0x3c;
+            this.rmTxtCode.Code = "";
+            ((Romens.Common.Win.ControlBase)this.rmTxtCode).CtrlObject = null;
+            this.rmTxtCode.DataSelectType = "";
+            this.rmTxtCode.DefaultValue = "";
+            ((Romens.Common.Win.ControlBase)this.rmTxtCode).FacadeURL = "";
+            this.rmTxtCode.FieldName = "";
+            this.rmTxtCode.GUID = "";
+            this.rmTxtCode.HideCols = "";
+            this.rmTxtCode.IsMust = false;
+            this.rmTxtCode.IsSpaceAllSelect = false;
+            ((Romens.Common.Win.ControlBase)this.rmTxtCode).LinkType = emLinkType.TCP;
+            this.rmTxtCode.Location = new Point(13, 13);
+            this.rmTxtCode.MaxLength = 0x7fff;
+            this.rmTxtCode.Multiline = false;
+            this.rmTxtCode.Name = "rmTxtCode";
+            ((Romens.Common.Win.ControlBase)this.rmTxtCode).NetInfo = "";
+            this.rmTxtCode.OriGuid = "";
+            this.rmTxtCode.OriValue = "";
+            this.rmTxtCode.QuoteColumns = "";
+            this.rmTxtCode.QuoteValues = "";
+            this.rmTxtCode.RefreshType = emRefreshType.Always;
+            this.rmTxtCode.Relation = "";
+            this.rmTxtCode.SelectCode = "";
+            this.rmTxtCode.SelectGuid = "";
+            this.rmTxtCode.SelectName = "";
+            this.rmTxtCode.SelectOther = "";
+            this.rmTxtCode.SelectValueOther = "";
+            this.rmTxtCode.Size = new Size(260, 20);
+            ((Romens.Common.Win.ControlBase)this.rmTxtCode).SysDate = new DateTime(0L);
+            this.rmTxtCode.TabIndex = 0;
+            this.rmTxtCode.TextBoxEnabled = true;
+            this.rmTxtCode.Type = emTextBoxType.TextBox;
+            this.rmTxtCode.Value = "";
+            this.rmTxtName.AimField = "";
+            this.rmTxtName.AttachInfo = "";
+            this.rmTxtName.AutoTab = true;
+            this.rmTxtName.Caption = "名称：";
+            this.rmTxtName.CaptionWidth = 0x3c;
+            this.rmTxtName.Code = "";
+            ((Romens.Common.Win.ControlBase)this.rmTxtName).CtrlObject = null;
+            this.rmTxtName.DataSelectType = "";
+            this.rmTxtName.DefaultValue = "";
+            ((Romens.Common.Win.ControlBase)this.rmTxtName).FacadeURL = "";
+            this.rmTxtName.FieldName = "";
+            this.rmTxtName.GUID = "";
+            this.rmTxtName.HideCols = "";
+            this.rmTxtName.IsMust = false;
+            this.rmTxtName.IsSpaceAllSelect = false;
+            ((Romens.Common.Win.ControlBase)this.rmTxtName).LinkType = emLinkType.TCP;
+            this.rmTxtName.Location = new Point(13, 40);
+            this.rmTxtName.MaxLength = 0x7fff;
+            this.rmTxtName.Multiline = false;
+            this.rmTxtName.Name = "rmTxtName";
+            ((Romens.Common.Win.ControlBase)this.rmTxtName).NetInfo = "";
+            this.rmTxtName.OriGuid = "";
+            this.rmTxtName.OriValue = "";
+            this.rmTxtName.QuoteColumns = "";
+            this.rmTxtName.QuoteValues = "";
+            this.rmTxtName.RefreshType = emRefreshType.Always;
+            this.rmTxtName.Relation = "";
+            this.rmTxtName.SelectCode = "";
+            this.rmTxtName.SelectGuid = "";
+            this.rmTxtName.SelectName = "";
+            this.rmTxtName.SelectOther = "";
+            this.rmTxtName.SelectValueOther = "";
+            this.rmTxtName.Size = new Size(260, 20);
+            ((Romens.Common.Win.ControlBase)this.rmTxtName).SysDate = new DateTime(0L);
+            this.rmTxtName.TabIndex = 1;
+            this.rmTxtName.TextBoxEnabled = true;
+            this.rmTxtName.Type = emTextBoxType.TextBox;
+            this.rmTxtName.Value = "";
+            this.rmTxtNotes.AimField = "";
+            this.rmTxtNotes.AttachInfo = "";
+            this.rmTxtNotes.AutoTab = true;
+            this.rmTxtNotes.Caption = "备注：";
+            this.rmTxtNotes.CaptionWidth = 0x3c;
+            this.rmTxtNotes.Code = "";
+            ((Romens.Common.Win.ControlBase)this.rmTxtNotes).CtrlObject = null;
+            this.rmTxtNotes.DataSelectType = "";
+            this.rmTxtNotes.DefaultValue = "";
+            ((Romens.Common.Win.ControlBase)this.rmTxtNotes).FacadeURL = "";
+            this.rmTxtNotes.FieldName = "";
+            this.rmTxtNotes.GUID = "";
+            this.rmTxtNotes.HideCols = "";
+            this.rmTxtNotes.IsMust = false;
+            this.rmTxtNotes.IsSpaceAllSelect = false;
+            ((Romens.Common.Win.ControlBase)this.rmTxtNotes).LinkType = emLinkType.TCP;
+            this.rmTxtNotes.Location = new Point(13, 0x43);
+            this.rmTxtNotes.MaxLength = 0x7fff;
+            this.rmTxtNotes.Multiline = false;
+            this.rmTxtNotes.Name = "rmTxtNotes";
+            ((Romens.Common.Win.ControlBase)this.rmTxtNotes).NetInfo = "";
+            this.rmTxtNotes.OriGuid = "";
+            this.rmTxtNotes.OriValue = "";
+            this.rmTxtNotes.QuoteColumns = "";
+            this.rmTxtNotes.QuoteValues = "";
+            this.rmTxtNotes.RefreshType = emRefreshType.Always;
+            this.rmTxtNotes.Relation = "";
+            this.rmTxtNotes.SelectCode = "";
+            this.rmTxtNotes.SelectGuid = "";
+            this.rmTxtNotes.SelectName = "";
+            this.rmTxtNotes.SelectOther = "";
+            this.rmTxtNotes.SelectValueOther = "";
+            this.rmTxtNotes.Size = new Size(260, 20);
+            ((Romens.Common.Win.ControlBase)this.rmTxtNotes).SysDate = new DateTime(0L);
+            this.rmTxtNotes.TabIndex = 2;
+            this.rmTxtNotes.TextBoxEnabled = true;
+            this.rmTxtNotes.Type = emTextBoxType.TextBox;
+            this.rmTxtNotes.Value = "";
+            this.btnOK.Location = new Point(0x72, 0x72);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Size = new Size(0x4b, 0x17);
+            this.btnOK.TabIndex = 3;
+            this.btnOK.Text = "确定";
+            this.btnOK.UseVisualStyleBackColor = true;
+            this.btnCancle.Location = new Point(0xc3, 0x72);
+            this.btnCancle.Name = "btnCancle";
+            this.btnCancle.Size = new Size(0x4b, 0x17);
+            this.btnCancle.TabIndex = 4;
+            this.btnCancle.Text = "取消";
+            this.btnCancle.UseVisualStyleBackColor = true;
+            this.groupBox1.Location = new Point(-4, 98);
+            this.groupBox1.Name = "groupBox1";
+            this.groupBox1.Size = new Size(304, 10);
+            this.groupBox1.TabIndex = 5;
+            this.groupBox1.TabStop = false;
+            base.AutoScaleDimensions = new SizeF(6f, 12f);
+            base.AutoScaleMode = AutoScaleMode.Font;
+            base.ClientSize = new Size(0x124, 0x95);
+            base.Controls.Add(this.groupBox1);
+            base.Controls.Add(this.btnCancle);
+            base.Controls.Add(this.btnOK);
+            base.Controls.Add(this.rmTxtNotes);
+            base.Controls.Add(this.rmTxtName);
+            base.Controls.Add(this.rmTxtCode);
+            base.FormBorderStyle = FormBorderStyle.FixedSingle;
+            base.MaximizeBox = false;
+            base.MinimizeBox = false;
+            base.Name = "frmAddOrEdit";
+            base.StartPosition = FormStartPosition.CenterScreen;
+            this.Text = "属性编辑";
+            base.ResumeLayout(false);
+        }
+
+    }
+}
