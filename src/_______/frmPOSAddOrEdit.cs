@@ -3,10 +3,10 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using Romens.Common.Win;
-using Romens.Common.Win.Controls;
+using Ixtarix.Common.Win;
+using Ixtarix.Common.Win.Controls;
 using System.Collections;
-using Romens.Common;
+using Ixtarix.Common;
 
 namespace ERP.Win.ProductAttribute
 {
@@ -30,7 +30,7 @@ namespace ERP.Win.ProductAttribute
 
         string newCode = "";
         bool isRefresh = false;
-        Romens.RCP.NET.NetAccesser accesser=null;
+        Ixtarix.RCP.NET.NetAccesser accesser=null;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -136,7 +136,7 @@ namespace ERP.Win.ProductAttribute
                     }
                     else
                     {
-                        this.accesser = new Romens.RCP.NET.NetAccesser(this.FacadeURL, this.LinkType);
+                        this.accesser = new Ixtarix.RCP.NET.NetAccesser(this.FacadeURL, this.LinkType);
                         object obj = this.accesser.DoPostBack("ProductAttribute", PublicString.UserGuid, "POSLoadEditData", editGuid);//判断是否出错
                         if (accesser.HasError)
                         {
@@ -167,7 +167,7 @@ namespace ERP.Win.ProductAttribute
         {
             try
             {
-                this.accesser = new Romens.RCP.NET.NetAccesser(this.FacadeURL, this.LinkType);
+                this.accesser = new Ixtarix.RCP.NET.NetAccesser(this.FacadeURL, this.LinkType);
 
                 System.Collections.Hashtable htParam = new System.Collections.Hashtable();
                 string helpCode = base.GetHelpCode(rmTxtName.Text).ToString();
@@ -219,7 +219,7 @@ namespace ERP.Win.ProductAttribute
         {
             try
             {
-                this.accesser = new Romens.RCP.NET.NetAccesser(this.FacadeURL, this.LinkType);
+                this.accesser = new Ixtarix.RCP.NET.NetAccesser(this.FacadeURL, this.LinkType);
 
                 object obj = this.accesser.DoPostBack("ProductAttribute", PublicString.UserGuid, "ReturnPosMaxCode", dataItemTypeGuid);//判断是否出错
                 if (accesser.HasError)
@@ -316,9 +316,9 @@ namespace ERP.Win.ProductAttribute
         /// </summary>
         private void InitializeComponent()
         {
-            this.rmTxtCode = new Romens.Common.Win.Controls.RmText();
-            this.rmTxtName = new Romens.Common.Win.Controls.RmText();
-            this.rmTxtNotes = new Romens.Common.Win.Controls.RmText();
+            this.rmTxtCode = new Ixtarix.Common.Win.Controls.RmText();
+            this.rmTxtName = new Ixtarix.Common.Win.Controls.RmText();
+            this.rmTxtNotes = new Ixtarix.Common.Win.Controls.RmText();
             this.btnOK = new System.Windows.Forms.Button();
             this.btnCancle = new System.Windows.Forms.Button();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
@@ -341,7 +341,7 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtCode.HideCols = "";
             this.rmTxtCode.IsMust = false;
             this.rmTxtCode.IsSpaceAllSelect = false;
-            this.rmTxtCode.LinkType = Romens.RCP.NET.emLinkType.UNIINTER;
+            this.rmTxtCode.LinkType = Ixtarix.RCP.NET.emLinkType.UNIINTER;
             this.rmTxtCode.Location = new System.Drawing.Point(13, 13);
             this.rmTxtCode.MaxLength = 32767;
             this.rmTxtCode.Multiline = false;
@@ -351,7 +351,7 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtCode.OriValue = "";
             this.rmTxtCode.QuoteColumns = "";
             this.rmTxtCode.QuoteValues = "";
-            this.rmTxtCode.RefreshType = Romens.Common.Win.Controls.emRefreshType.DISABLE;
+            this.rmTxtCode.RefreshType = Ixtarix.Common.Win.Controls.emRefreshType.DISABLE;
             this.rmTxtCode.Relation = "";
             this.rmTxtCode.SelectCode = "";
             this.rmTxtCode.SelectGuid = "";
@@ -362,7 +362,7 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtCode.SysDate = new System.DateTime(((long)(0)));
             this.rmTxtCode.TabIndex = 0;
             this.rmTxtCode.TextBoxEnabled = true;
-            this.rmTxtCode.Type = Romens.Common.Win.Controls.emTextBoxType.STRING;
+            this.rmTxtCode.Type = Ixtarix.Common.Win.Controls.emTextBoxType.STRING;
             this.rmTxtCode.Value = "";
             // 
             // rmTxtName
@@ -382,7 +382,7 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtName.HideCols = "";
             this.rmTxtName.IsMust = false;
             this.rmTxtName.IsSpaceAllSelect = false;
-            this.rmTxtName.LinkType = Romens.RCP.NET.emLinkType.UNIINTER;
+            this.rmTxtName.LinkType = Ixtarix.RCP.NET.emLinkType.UNIINTER;
             this.rmTxtName.Location = new System.Drawing.Point(13, 40);
             this.rmTxtName.MaxLength = 32767;
             this.rmTxtName.Multiline = false;
@@ -392,7 +392,7 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtName.OriValue = "";
             this.rmTxtName.QuoteColumns = "";
             this.rmTxtName.QuoteValues = "";
-            this.rmTxtName.RefreshType = Romens.Common.Win.Controls.emRefreshType.DISABLE;
+            this.rmTxtName.RefreshType = Ixtarix.Common.Win.Controls.emRefreshType.DISABLE;
             this.rmTxtName.Relation = "";
             this.rmTxtName.SelectCode = "";
             this.rmTxtName.SelectGuid = "";
@@ -403,7 +403,7 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtName.SysDate = new System.DateTime(((long)(0)));
             this.rmTxtName.TabIndex = 1;
             this.rmTxtName.TextBoxEnabled = true;
-            this.rmTxtName.Type = Romens.Common.Win.Controls.emTextBoxType.STRING;
+            this.rmTxtName.Type = Ixtarix.Common.Win.Controls.emTextBoxType.STRING;
             this.rmTxtName.Value = "";
             // 
             // rmTxtNotes
@@ -423,7 +423,7 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtNotes.HideCols = "";
             this.rmTxtNotes.IsMust = false;
             this.rmTxtNotes.IsSpaceAllSelect = false;
-            this.rmTxtNotes.LinkType = Romens.RCP.NET.emLinkType.UNIINTER;
+            this.rmTxtNotes.LinkType = Ixtarix.RCP.NET.emLinkType.UNIINTER;
             this.rmTxtNotes.Location = new System.Drawing.Point(13, 67);
             this.rmTxtNotes.MaxLength = 32767;
             this.rmTxtNotes.Multiline = false;
@@ -433,7 +433,7 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtNotes.OriValue = "";
             this.rmTxtNotes.QuoteColumns = "";
             this.rmTxtNotes.QuoteValues = "";
-            this.rmTxtNotes.RefreshType = Romens.Common.Win.Controls.emRefreshType.DISABLE;
+            this.rmTxtNotes.RefreshType = Ixtarix.Common.Win.Controls.emRefreshType.DISABLE;
             this.rmTxtNotes.Relation = "";
             this.rmTxtNotes.SelectCode = "";
             this.rmTxtNotes.SelectGuid = "";
@@ -444,7 +444,7 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtNotes.SysDate = new System.DateTime(((long)(0)));
             this.rmTxtNotes.TabIndex = 2;
             this.rmTxtNotes.TextBoxEnabled = true;
-            this.rmTxtNotes.Type = Romens.Common.Win.Controls.emTextBoxType.STRING;
+            this.rmTxtNotes.Type = Ixtarix.Common.Win.Controls.emTextBoxType.STRING;
             this.rmTxtNotes.Value = "";
             // 
             // btnOK

@@ -1,8 +1,8 @@
 namespace ERP.Win.ProductAttribute
 {
-    using Romens.Common.Win;
-    using Romens.Common.Win.Controls;
-    using Romens.RCP.NET;
+    using Ixtarix.Common.Win;
+    using Ixtarix.Common.Win.Controls;
+    using Ixtarix.RCP.NET;
     using System;
     using System.Collections;
     using System.ComponentModel;
@@ -22,10 +22,10 @@ namespace ERP.Win.ProductAttribute
         public string flag;
         private GroupBox groupBox1;
         private bool isRefresh;
-        private Romens.RCP.NET.NetAccesser accesser;
-        private Romens.Common.Win.Controls.RmText rmTxtCode;
-        private Romens.Common.Win.Controls.RmText rmTxtName;
-        private Romens.Common.Win.Controls.RmText rmTxtNotes;
+        private Ixtarix.RCP.NET.NetAccesser accesser;
+        private Ixtarix.Common.Win.Controls.RmText rmTxtCode;
+        private Ixtarix.Common.Win.Controls.RmText rmTxtName;
+        private Ixtarix.Common.Win.Controls.RmText rmTxtNotes;
 
         public frmAddOrEdit()
         {
@@ -106,8 +106,8 @@ namespace ERP.Win.ProductAttribute
                     }
                     else
                     {
-                        this.accesser = new Romens.RCP.NET.NetAccesser(base.FacadeURL, base.LinkType);
-                        object obj2 = this.accesser.DoPostBack("ProductAttribute", Romens.Common.PublicString.UserGuid, "LoadEditData", this.editGuid);
+                        this.accesser = new Ixtarix.RCP.NET.NetAccesser(base.FacadeURL, base.LinkType);
+                        object obj2 = this.accesser.DoPostBack("ProductAttribute", Ixtarix.Common.PublicString.UserGuid, "LoadEditData", this.editGuid);
                         if (this.accesser.HasError)
                         {
                             base.ShowMessage(this.accesser.Error.Message);
@@ -134,7 +134,7 @@ namespace ERP.Win.ProductAttribute
         {
             try
             {
-                this.accesser = new Romens.RCP.NET.NetAccesser(base.FacadeURL, base.LinkType);
+                this.accesser = new Ixtarix.RCP.NET.NetAccesser(base.FacadeURL, base.LinkType);
                 Hashtable paras = new Hashtable();
                 string str = base.GetHelpCode(this.rmTxtName.Text).ToString();
                 paras.Add("Flag", this.flag);
@@ -144,7 +144,7 @@ namespace ERP.Win.ProductAttribute
                 paras.Add("HelpCode", str);
                 paras.Add("Notes", this.rmTxtNotes.Text);
                 paras.Add("DataItemTypeGuid", this.dataItemTypeGuid);
-                object obj2 = this.accesser.DoPostBack("ProductAttribute", Romens.Common.PublicString.UserGuid, "SaveData", paras);
+                object obj2 = this.accesser.DoPostBack("ProductAttribute", Ixtarix.Common.PublicString.UserGuid, "SaveData", paras);
                 if (this.accesser.HasError)
                 {
                     base.ShowMessage(this.accesser.Error.Message);
@@ -178,8 +178,8 @@ namespace ERP.Win.ProductAttribute
         {
             try
             {
-                this.accesser = new Romens.RCP.NET.NetAccesser(base.FacadeURL, base.LinkType);
-                object obj2 = this.accesser.DoPostBack("ProductAttribute", Romens.Common.PublicString.UserGuid, "ReturnMaxCode", this.dataItemTypeGuid);
+                this.accesser = new Ixtarix.RCP.NET.NetAccesser(base.FacadeURL, base.LinkType);
+                object obj2 = this.accesser.DoPostBack("ProductAttribute", Ixtarix.Common.PublicString.UserGuid, "ReturnMaxCode", this.dataItemTypeGuid);
                 if (this.accesser.HasError)
                 {
                     return "";
@@ -251,9 +251,9 @@ namespace ERP.Win.ProductAttribute
 
         private void InitializeComponent()
         {
-            this.rmTxtCode = new Romens.Common.Win.Controls.RmText();
-            this.rmTxtName = new Romens.Common.Win.Controls.RmText();
-            this.rmTxtNotes = new Romens.Common.Win.Controls.RmText();
+            this.rmTxtCode = new Ixtarix.Common.Win.Controls.RmText();
+            this.rmTxtName = new Ixtarix.Common.Win.Controls.RmText();
+            this.rmTxtNotes = new Ixtarix.Common.Win.Controls.RmText();
             this.btnOK = new System.Windows.Forms.Button();
             this.btnCancle = new System.Windows.Forms.Button();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
@@ -264,21 +264,21 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtCode.Caption = "编号：";
             this.rmTxtCode.CaptionWidth = 0x3c;
             this.rmTxtCode.Code = "";
-            ((Romens.Common.Win.ControlBase)this.rmTxtCode).CtrlObject = null;
+            ((Ixtarix.Common.Win.ControlBase)this.rmTxtCode).CtrlObject = null;
             this.rmTxtCode.DataSelectType = "";
             this.rmTxtCode.DefaultValue = "";
-            ((Romens.Common.Win.ControlBase)this.rmTxtCode).FacadeURL = "";
+            ((Ixtarix.Common.Win.ControlBase)this.rmTxtCode).FacadeURL = "";
             this.rmTxtCode.FieldName = "";
             this.rmTxtCode.GUID = "";
             this.rmTxtCode.HideCols = "";
             this.rmTxtCode.IsMust = false;
             this.rmTxtCode.IsSpaceAllSelect = false;
-            ((Romens.Common.Win.ControlBase)this.rmTxtCode).LinkType = emLinkType.TCP;
+            ((Ixtarix.Common.Win.ControlBase)this.rmTxtCode).LinkType = emLinkType.TCP;
             this.rmTxtCode.Location = new Point(13, 13);
             this.rmTxtCode.MaxLength = 0x7fff;
             this.rmTxtCode.Multiline = false;
             this.rmTxtCode.Name = "rmTxtCode";
-            ((Romens.Common.Win.ControlBase)this.rmTxtCode).NetInfo = "";
+            ((Ixtarix.Common.Win.ControlBase)this.rmTxtCode).NetInfo = "";
             this.rmTxtCode.OriGuid = "";
             this.rmTxtCode.OriValue = "";
             this.rmTxtCode.QuoteColumns = "";
@@ -291,7 +291,7 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtCode.SelectOther = "";
             this.rmTxtCode.SelectValueOther = "";
             this.rmTxtCode.Size = new Size(260, 20);
-            ((Romens.Common.Win.ControlBase)this.rmTxtCode).SysDate = new DateTime(0L);
+            ((Ixtarix.Common.Win.ControlBase)this.rmTxtCode).SysDate = new DateTime(0L);
             this.rmTxtCode.TabIndex = 0;
             this.rmTxtCode.TextBoxEnabled = true;
             this.rmTxtCode.Type = emTextBoxType.TextBox;
@@ -302,21 +302,21 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtName.Caption = "名称：";
             this.rmTxtName.CaptionWidth = 0x3c;
             this.rmTxtName.Code = "";
-            ((Romens.Common.Win.ControlBase)this.rmTxtName).CtrlObject = null;
+            ((Ixtarix.Common.Win.ControlBase)this.rmTxtName).CtrlObject = null;
             this.rmTxtName.DataSelectType = "";
             this.rmTxtName.DefaultValue = "";
-            ((Romens.Common.Win.ControlBase)this.rmTxtName).FacadeURL = "";
+            ((Ixtarix.Common.Win.ControlBase)this.rmTxtName).FacadeURL = "";
             this.rmTxtName.FieldName = "";
             this.rmTxtName.GUID = "";
             this.rmTxtName.HideCols = "";
             this.rmTxtName.IsMust = false;
             this.rmTxtName.IsSpaceAllSelect = false;
-            ((Romens.Common.Win.ControlBase)this.rmTxtName).LinkType = emLinkType.TCP;
+            ((Ixtarix.Common.Win.ControlBase)this.rmTxtName).LinkType = emLinkType.TCP;
             this.rmTxtName.Location = new Point(13, 40);
             this.rmTxtName.MaxLength = 0x7fff;
             this.rmTxtName.Multiline = false;
             this.rmTxtName.Name = "rmTxtName";
-            ((Romens.Common.Win.ControlBase)this.rmTxtName).NetInfo = "";
+            ((Ixtarix.Common.Win.ControlBase)this.rmTxtName).NetInfo = "";
             this.rmTxtName.OriGuid = "";
             this.rmTxtName.OriValue = "";
             this.rmTxtName.QuoteColumns = "";
@@ -329,7 +329,7 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtName.SelectOther = "";
             this.rmTxtName.SelectValueOther = "";
             this.rmTxtName.Size = new Size(260, 20);
-            ((Romens.Common.Win.ControlBase)this.rmTxtName).SysDate = new DateTime(0L);
+            ((Ixtarix.Common.Win.ControlBase)this.rmTxtName).SysDate = new DateTime(0L);
             this.rmTxtName.TabIndex = 1;
             this.rmTxtName.TextBoxEnabled = true;
             this.rmTxtName.Type = emTextBoxType.TextBox;
@@ -340,21 +340,21 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtNotes.Caption = "备注：";
             this.rmTxtNotes.CaptionWidth = 0x3c;
             this.rmTxtNotes.Code = "";
-            ((Romens.Common.Win.ControlBase)this.rmTxtNotes).CtrlObject = null;
+            ((Ixtarix.Common.Win.ControlBase)this.rmTxtNotes).CtrlObject = null;
             this.rmTxtNotes.DataSelectType = "";
             this.rmTxtNotes.DefaultValue = "";
-            ((Romens.Common.Win.ControlBase)this.rmTxtNotes).FacadeURL = "";
+            ((Ixtarix.Common.Win.ControlBase)this.rmTxtNotes).FacadeURL = "";
             this.rmTxtNotes.FieldName = "";
             this.rmTxtNotes.GUID = "";
             this.rmTxtNotes.HideCols = "";
             this.rmTxtNotes.IsMust = false;
             this.rmTxtNotes.IsSpaceAllSelect = false;
-            ((Romens.Common.Win.ControlBase)this.rmTxtNotes).LinkType = emLinkType.TCP;
+            ((Ixtarix.Common.Win.ControlBase)this.rmTxtNotes).LinkType = emLinkType.TCP;
             this.rmTxtNotes.Location = new Point(13, 0x43);
             this.rmTxtNotes.MaxLength = 0x7fff;
             this.rmTxtNotes.Multiline = false;
             this.rmTxtNotes.Name = "rmTxtNotes";
-            ((Romens.Common.Win.ControlBase)this.rmTxtNotes).NetInfo = "";
+            ((Ixtarix.Common.Win.ControlBase)this.rmTxtNotes).NetInfo = "";
             this.rmTxtNotes.OriGuid = "";
             this.rmTxtNotes.OriValue = "";
             this.rmTxtNotes.QuoteColumns = "";
@@ -367,7 +367,7 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtNotes.SelectOther = "";
             this.rmTxtNotes.SelectValueOther = "";
             this.rmTxtNotes.Size = new Size(260, 20);
-            ((Romens.Common.Win.ControlBase)this.rmTxtNotes).SysDate = new DateTime(0L);
+            ((Ixtarix.Common.Win.ControlBase)this.rmTxtNotes).SysDate = new DateTime(0L);
             this.rmTxtNotes.TabIndex = 2;
             this.rmTxtNotes.TextBoxEnabled = true;
             this.rmTxtNotes.Type = emTextBoxType.TextBox;

@@ -1,7 +1,7 @@
 namespace ERP.Win.ProductAttribute
 {
-    using Romens.Common.Win;
-    using Romens.RCP.NET;
+    using Ixtarix.Common.Win;
+    using Ixtarix.RCP.NET;
     using System;
     using System.Collections;
     using System.ComponentModel;
@@ -21,7 +21,7 @@ namespace ERP.Win.ProductAttribute
         private DataGridView dataGridMain;
         private GroupBox groupBox1;
         private Panel panel1;
-        private Romens.RCP.NET.NetAccesser accesser;
+        private Ixtarix.RCP.NET.NetAccesser accesser;
 
         public frmMain()
         {
@@ -133,8 +133,8 @@ namespace ERP.Win.ProductAttribute
         {
             try
             {
-                this.accesser = new Romens.RCP.NET.NetAccesser(base.FacadeURL, base.LinkType);
-                object obj2 = this.accesser.DoPostBack("ProductAttribute", Romens.Common.PublicString.UserGuid, "LoadData", this.dataItemTypeGuid);
+                this.accesser = new Ixtarix.RCP.NET.NetAccesser(base.FacadeURL, base.LinkType);
+                object obj2 = this.accesser.DoPostBack("ProductAttribute", Ixtarix.Common.PublicString.UserGuid, "LoadData", this.dataItemTypeGuid);
                 if (this.accesser.HasError)
                 {
                     base.ShowMessage(this.accesser.Error.Message);
@@ -194,11 +194,11 @@ namespace ERP.Win.ProductAttribute
                 }
                 if (base.ShowMessage("确认删除所选信息吗？", emMessageButton.OKCancel, emMessageType.Question) == emMessageResult.OK)
                 {
-                    this.accesser = new Romens.RCP.NET.NetAccesser(base.FacadeURL, base.LinkType);
+                    this.accesser = new Ixtarix.RCP.NET.NetAccesser(base.FacadeURL, base.LinkType);
                     Hashtable paras = new Hashtable();
                     paras.Add("DelGuid", list);
                     paras.Add("DataItemTypeGuid", this.dataItemTypeGuid);
-                    object obj2 = this.accesser.DoPostBack("ProductAttribute", Romens.Common.PublicString.UserGuid, "DeleteData", paras);
+                    object obj2 = this.accesser.DoPostBack("ProductAttribute", Ixtarix.Common.PublicString.UserGuid, "DeleteData", paras);
                     if (this.accesser.HasError)
                     {
                         base.ShowMessage(this.accesser.Error.Message);
@@ -390,7 +390,7 @@ namespace ERP.Win.ProductAttribute
                 {
                     return true;
                 }
-                this.accesser = new Romens.RCP.NET.NetAccesser(base.FacadeURL, base.LinkType);
+                this.accesser = new Ixtarix.RCP.NET.NetAccesser(base.FacadeURL, base.LinkType);
                 if (!base.GetRightValue(this.rightModelGuid, rightText))
                 {
                     MessageBox.Show("对不起，你无此权限!", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
