@@ -55,11 +55,11 @@ namespace ERP.Win.ProductAttribute
                     code = (Convert.ToInt32(code) + 1).ToString();
                     return code;
                 }
-                int num2 = 0;
+                int num2 = -1;
                 int length = this.newCode.Length;
                 char[] anyOf = new char[length];
                 anyOf = code.ToCharArray();
-                for (num = anyOf.Length - 1; num > 0; num--)
+                for (num = anyOf.Length - 1; num >= 0; num--)
                 {
                     if (!((anyOf[num] >= '0') && (anyOf[num] <= '9')))
                     {
