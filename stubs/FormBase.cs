@@ -75,6 +75,7 @@ namespace Ixtarix.Common.Win
                     if (code >= starts[i] && code < starts[i + 1])
                     {
                         helpCode.Append(letters[i]);
+                        break;
                     }
                 }
             }
