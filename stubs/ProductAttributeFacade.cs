@@ -63,21 +63,17 @@ namespace Ixtarix.RCP.NET
 
         private DataTable Load(string table, string type)
         {
-            DataView view = Rows(Read(dataFile).Tables[table], "DataItemTypeGuid", type, "Code");
+            DataView view = new DataView(Read(dataFile).Tables[table], "DataItemTypeGuid = '" + type.Replace("'", "''") + "'", "Code", DataViewRowState.CurrentRows);
             return type == "4" ? view.ToTable(table, false, "GUID", "Code", "Name", "Notes", "IsCostInvolved", "BillType")
                 : view.ToTable(table, false, "GUID", "Code", "Name", "Notes");
         }
 
         private DataTable LoadEdit(string table, string guid, params string[] columns)
         {
-            DataTable data = Read(dataFile).Tables[table];
-            Find(data, guid);
-            return Rows(data, "GUID", guid, "").ToTable(table, false, columns);
-        }
-
-        private static DataView Rows(DataTable table, string column, string value, string sort)
-        {
-            return new DataView(table, column + " = '" + value.Replace("'", "''") + "'", sort, DataViewRowState.CurrentRows);
+            DataRow item = Find(Read(dataFile).Tables[table], guid);
+            DataTable found = item.Table.Clone();
+            found.ImportRow(item);
+            return found.DefaultView.ToTable(table, false, columns);
         }
 
         //新增或修改；返回空串表示保存成功，否则为提示信息
