@@ -102,8 +102,10 @@ namespace ERP.Win.ProductAttribute.Tests
                     },
                     Fill("B09", "灰色", "新"),
                     Reply("保存成功！"),
+                    Fill(null, "蓝色"),
+                    Reply("保存成功！"),
                     dialog => Press(dialog, "btnCancle"));
-                Assert.Equal(new[] { Header, "A10|黑色|", "B09|灰色|新" }, Grid(form));
+                Assert.Equal(new[] { Header, "A10|黑色|", "B09|灰色|新", "B10|蓝色|" }, Grid(form));
             }
         }
 
@@ -177,8 +179,11 @@ namespace ERP.Win.ProductAttribute.Tests
                     },
                     Fill(null, "报损"),
                     Reply("保存成功！"),
+                    dialog => Assert.True(Get<RmText>(dialog, "rmTxtCode").TextBoxEnabled),
+                    Fill(null, "盘亏"),
+                    Reply("保存成功！"),
                     dialog => Press(dialog, "btnCancle"));
-                Assert.Equal(new[] { OtherHeader, "01|报损||0|4" }, Grid(form));
+                Assert.Equal(new[] { OtherHeader, "01|报损||0|4", "02|盘亏||0|4" }, Grid(form));
             }
         }
 

@@ -53,8 +53,10 @@ namespace ERP.Win.ProductAttribute.Tests
                     dialog => Assert.Equal("刷卡", Text(dialog, "rmTxtName")),
                     Fill("03", "银行卡", "新"),
                     Reply("保存成功！"),
+                    Fill(null, "储值卡"),
+                    Reply("保存成功！"),
                     dialog => Press(dialog, "btnCancle"));
-                Assert.Equal("03|银行卡|新", Grid(form)[3]);
+                Assert.Equal(new[] { "03|银行卡|新", "04|储值卡|" }, Grid(form).Skip(3));
             }
         }
 

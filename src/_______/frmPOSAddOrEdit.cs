@@ -197,6 +197,8 @@ namespace ERP.Win.ProductAttribute
                 {
                     ShowMessage("保存成功！");
                     isRefresh = true;
+                    flag = "新增";
+                    editGuid = "";
                     newCode = ReturnMaxCode(dataItemTypeGuid);
                     rmTxtCode.Text = GetNewMaxCode(newCode);
                     rmTxtName.Text = "";

@@ -160,6 +160,8 @@ namespace ERP.Win.ProductAttribute
                     {
                         base.ShowMessage("保存成功！");
                         this.isRefresh = true;
+                        this.flag = "新增";
+                        this.editGuid = "";
                         this.newCode = this.ReturnMaxCode(this.dataItemTypeGuid);
                         this.rmTxtCode.Text = this.GetNewMaxCode(this.newCode);
                         this.rmTxtName.Text = "";

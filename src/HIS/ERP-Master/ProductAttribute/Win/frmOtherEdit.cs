@@ -183,6 +183,9 @@ namespace ERP.Win.ProductAttribute
                     ShowMessage("保存成功！");
 
                     isRefresh = true;
+                    flag = "新增";
+                    editGuid = "";
+                    this.rmTxtCode.TextBoxEnabled = true;
 
                     this.newCode = ReturnMaxCode(dataItemTypeGuid);
                     this.rmTxtCode.Text = GetNewMaxCode(newCode);
