@@ -176,7 +176,7 @@ namespace ERP.Win.ProductAttribute
             }
         }
 
-        private string ReturnMaxCode(string branchGuid)
+        private string ReturnMaxCode(string dataItemTypeGuid)
         {
             try
             {

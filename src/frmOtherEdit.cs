@@ -23,13 +23,13 @@ namespace ERP.Win.ProductAttribute
         {
             InitializeComponent();
 
-            this.Load += new EventHandler(frmAddOrEdit_Load);
+            this.Load += new EventHandler(frmOtherEdit_Load);
             this.btnOK.Click += new EventHandler(btnOK_Click);
             this.btnCancle.Click += new EventHandler(btnCancle_Click);
         }
 
         //载入事件
-        private void frmAddOrEdit_Load(object sender, EventArgs e)
+        private void frmOtherEdit_Load(object sender, EventArgs e)
         {
             try
             {
@@ -238,7 +238,7 @@ namespace ERP.Win.ProductAttribute
         }
 
         //返回数据库中编号最大值
-        private string ReturnMaxCode(string branchGuid)
+        private string ReturnMaxCode(string dataItemTypeGuid)
         {
             try
             {

@@ -42,7 +42,7 @@ namespace ERP.Win.ProductAttribute
         {
             InitializeComponent();
             //绑定事件
-            this.Load+=new EventHandler(frmAddOrEdit_Load);
+            this.Load+=new EventHandler(frmPOSAddOrEdit_Load);
             this.btnOK.Click += new EventHandler(btnOK_Click);
             this.btnCancle.Click += new EventHandler(btnCancle_Click);
         }
@@ -56,7 +56,7 @@ namespace ERP.Win.ProductAttribute
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void frmAddOrEdit_Load(object sender, EventArgs e)
+        private void frmPOSAddOrEdit_Load(object sender, EventArgs e)
         {
             try
             {
@@ -215,9 +215,9 @@ namespace ERP.Win.ProductAttribute
         /// <summary>
         /// 返回新增最大编号
         /// </summary>
-        /// <param name="branchGuid">分类编号</param>
+        /// <param name="dataItemTypeGuid">分类编号</param>
         /// <returns>返回最大编号</returns>
-        private string ReturnMaxCode(string branchGuid)
+        private string ReturnMaxCode(string dataItemTypeGuid)
         {
             try
             {

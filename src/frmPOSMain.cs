@@ -23,7 +23,7 @@ namespace ERP.Win.ProductAttribute
         public frmPOSMain()
         {
             InitializeComponent();
-            this.Load += new EventHandler(frmMain_Load);
+            this.Load += new EventHandler(frmPOSMain_Load);
             btnAdd.Click += new EventHandler(btnAdd_Click);
             btnEdit.Click += new EventHandler(btnEdit_Click);
             btnDelete.Click += new EventHandler(btnDelete_Click);
@@ -31,7 +31,7 @@ namespace ERP.Win.ProductAttribute
             dataGridMain.CellDoubleClick += new DataGridViewCellEventHandler(dataGridMain_CellDoubleClick);
         }
 
-        private void frmMain_Load(object sender, EventArgs e)
+        private void frmPOSMain_Load(object sender, EventArgs e)
         {
             try
             {

@@ -28,14 +28,14 @@ namespace ERP.Win.ProductAttribute
             InitializeComponent();
 
             #region 注册事件
-            this.Load += frmAddOrEdit_Load;
+            this.Load += frmPOSOtherEdit_Load;
             this.btnOK.Click += btnOK_Click;
             this.btnCancle.Click += btnCancle_Click;
             #endregion
         }
 
         #region 事件
-        void frmAddOrEdit_Load(object sender, EventArgs e)
+        void frmPOSOtherEdit_Load(object sender, EventArgs e)
         {
             try
             {
