@@ -8,7 +8,6 @@ namespace ERP.Win.ProductAttribute
     using System.ComponentModel;
     using System.Data;
     using System.Drawing;
-    using System.Runtime.CompilerServices;
     using System.Windows.Forms;
 
     public class frmAddOrEdit : FormBase
@@ -57,8 +56,7 @@ namespace ERP.Win.ProductAttribute
                 }
                 int num2 = -1;
                 int length = this.newCode.Length;
-                char[] anyOf = new char[length];
-                anyOf = code.ToCharArray();
+                char[] anyOf = code.ToCharArray();
                 for (num = anyOf.Length - 1; num >= 0; num--)
                 {
                     if (!((anyOf[num] >= '0') && (anyOf[num] <= '9')))
@@ -114,8 +112,7 @@ namespace ERP.Win.ProductAttribute
                         }
                         else if (obj2 != null)
                         {
-                            DataTable table = new DataTable();
-                            table = (DataTable)obj2;
+                            DataTable table = (DataTable)obj2;
                             this.rmTxtCode.Text = table.Rows[0]["Code"].ToString();
                             this.rmTxtName.Text = table.Rows[0]["Name"].ToString();
                             this.rmTxtNotes.Text = table.Rows[0]["Notes"].ToString();
@@ -266,21 +263,21 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtCode.Caption = "编号：";
             this.rmTxtCode.CaptionWidth = 0x3c;
             this.rmTxtCode.Code = "";
-            ((Ixtarix.Common.Win.ControlBase)this.rmTxtCode).CtrlObject = null;
+            this.rmTxtCode.CtrlObject = null;
             this.rmTxtCode.DataSelectType = "";
             this.rmTxtCode.DefaultValue = "";
-            ((Ixtarix.Common.Win.ControlBase)this.rmTxtCode).FacadeURL = "";
+            this.rmTxtCode.FacadeURL = "";
             this.rmTxtCode.FieldName = "";
             this.rmTxtCode.GUID = "";
             this.rmTxtCode.HideCols = "";
             this.rmTxtCode.IsMust = false;
             this.rmTxtCode.IsSpaceAllSelect = false;
-            ((Ixtarix.Common.Win.ControlBase)this.rmTxtCode).LinkType = emLinkType.TCP;
+            this.rmTxtCode.LinkType = emLinkType.TCP;
             this.rmTxtCode.Location = new Point(13, 13);
             this.rmTxtCode.MaxLength = 0x7fff;
             this.rmTxtCode.Multiline = false;
             this.rmTxtCode.Name = "rmTxtCode";
-            ((Ixtarix.Common.Win.ControlBase)this.rmTxtCode).NetInfo = "";
+            this.rmTxtCode.NetInfo = "";
             this.rmTxtCode.OriGuid = "";
             this.rmTxtCode.OriValue = "";
             this.rmTxtCode.QuoteColumns = "";
@@ -293,7 +290,7 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtCode.SelectOther = "";
             this.rmTxtCode.SelectValueOther = "";
             this.rmTxtCode.Size = new Size(260, 20);
-            ((Ixtarix.Common.Win.ControlBase)this.rmTxtCode).SysDate = new DateTime(0L);
+            this.rmTxtCode.SysDate = new DateTime(0L);
             this.rmTxtCode.TabIndex = 0;
             this.rmTxtCode.TextBoxEnabled = true;
             this.rmTxtCode.Type = emTextBoxType.TextBox;
@@ -304,21 +301,21 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtName.Caption = "名称：";
             this.rmTxtName.CaptionWidth = 0x3c;
             this.rmTxtName.Code = "";
-            ((Ixtarix.Common.Win.ControlBase)this.rmTxtName).CtrlObject = null;
+            this.rmTxtName.CtrlObject = null;
             this.rmTxtName.DataSelectType = "";
             this.rmTxtName.DefaultValue = "";
-            ((Ixtarix.Common.Win.ControlBase)this.rmTxtName).FacadeURL = "";
+            this.rmTxtName.FacadeURL = "";
             this.rmTxtName.FieldName = "";
             this.rmTxtName.GUID = "";
             this.rmTxtName.HideCols = "";
             this.rmTxtName.IsMust = false;
             this.rmTxtName.IsSpaceAllSelect = false;
-            ((Ixtarix.Common.Win.ControlBase)this.rmTxtName).LinkType = emLinkType.TCP;
+            this.rmTxtName.LinkType = emLinkType.TCP;
             this.rmTxtName.Location = new Point(13, 40);
             this.rmTxtName.MaxLength = 0x7fff;
             this.rmTxtName.Multiline = false;
             this.rmTxtName.Name = "rmTxtName";
-            ((Ixtarix.Common.Win.ControlBase)this.rmTxtName).NetInfo = "";
+            this.rmTxtName.NetInfo = "";
             this.rmTxtName.OriGuid = "";
             this.rmTxtName.OriValue = "";
             this.rmTxtName.QuoteColumns = "";
@@ -331,7 +328,7 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtName.SelectOther = "";
             this.rmTxtName.SelectValueOther = "";
             this.rmTxtName.Size = new Size(260, 20);
-            ((Ixtarix.Common.Win.ControlBase)this.rmTxtName).SysDate = new DateTime(0L);
+            this.rmTxtName.SysDate = new DateTime(0L);
             this.rmTxtName.TabIndex = 1;
             this.rmTxtName.TextBoxEnabled = true;
             this.rmTxtName.Type = emTextBoxType.TextBox;
@@ -342,21 +339,21 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtNotes.Caption = "备注：";
             this.rmTxtNotes.CaptionWidth = 0x3c;
             this.rmTxtNotes.Code = "";
-            ((Ixtarix.Common.Win.ControlBase)this.rmTxtNotes).CtrlObject = null;
+            this.rmTxtNotes.CtrlObject = null;
             this.rmTxtNotes.DataSelectType = "";
             this.rmTxtNotes.DefaultValue = "";
-            ((Ixtarix.Common.Win.ControlBase)this.rmTxtNotes).FacadeURL = "";
+            this.rmTxtNotes.FacadeURL = "";
             this.rmTxtNotes.FieldName = "";
             this.rmTxtNotes.GUID = "";
             this.rmTxtNotes.HideCols = "";
             this.rmTxtNotes.IsMust = false;
             this.rmTxtNotes.IsSpaceAllSelect = false;
-            ((Ixtarix.Common.Win.ControlBase)this.rmTxtNotes).LinkType = emLinkType.TCP;
+            this.rmTxtNotes.LinkType = emLinkType.TCP;
             this.rmTxtNotes.Location = new Point(13, 0x43);
             this.rmTxtNotes.MaxLength = 0x7fff;
             this.rmTxtNotes.Multiline = false;
             this.rmTxtNotes.Name = "rmTxtNotes";
-            ((Ixtarix.Common.Win.ControlBase)this.rmTxtNotes).NetInfo = "";
+            this.rmTxtNotes.NetInfo = "";
             this.rmTxtNotes.OriGuid = "";
             this.rmTxtNotes.OriValue = "";
             this.rmTxtNotes.QuoteColumns = "";
@@ -369,7 +366,7 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtNotes.SelectOther = "";
             this.rmTxtNotes.SelectValueOther = "";
             this.rmTxtNotes.Size = new Size(260, 20);
-            ((Ixtarix.Common.Win.ControlBase)this.rmTxtNotes).SysDate = new DateTime(0L);
+            this.rmTxtNotes.SysDate = new DateTime(0L);
             this.rmTxtNotes.TabIndex = 2;
             this.rmTxtNotes.TextBoxEnabled = true;
             this.rmTxtNotes.Type = emTextBoxType.TextBox;

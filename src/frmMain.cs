@@ -7,7 +7,6 @@ namespace ERP.Win.ProductAttribute
     using System.ComponentModel;
     using System.Data;
     using System.Drawing;
-    using System.Runtime.CompilerServices;
     using System.Windows.Forms;
 
     public class frmMain : FormBase
@@ -141,8 +140,7 @@ namespace ERP.Win.ProductAttribute
                 }
                 else if (obj2 != null)
                 {
-                    DataTable table = new DataTable();
-                    table = (DataTable)obj2;
+                    DataTable table = (DataTable)obj2;
                     this.dataGridMain.DataSource = table;
                     if (this.dataItemTypeGuid != "4")
                     {
@@ -186,7 +184,6 @@ namespace ERP.Win.ProductAttribute
                     base.ShowMessage("请选择要删除的信息！");
                     return;
                 }
-                string[] strArray = new string[count];
                 ArrayList list = new ArrayList();
                 for (int i = 0; i < count; i++)
                 {

@@ -111,9 +111,7 @@ namespace ERP.Win.ProductAttribute
                         if (obj == null)
                             return;
 
-                        DataTable dt = new DataTable();
-
-                        dt = (DataTable)obj;
+                        DataTable dt = (DataTable)obj;
 
                         this.rmTxtCode.Text = dt.Rows[0]["Code"].ToString();
                         this.rmTxtName.Text = dt.Rows[0]["Name"].ToString();
@@ -287,9 +285,7 @@ namespace ERP.Win.ProductAttribute
                 int location = -1;
                 int codeMaxLength = newCode.Length;
 
-                char[] characters = new char[codeMaxLength];
-
-                characters = code.ToCharArray();
+                char[] characters = code.ToCharArray();
                 //从末端遍历代码
                 for (int i = characters.Length - 1; i >= 0; i--)
                 {

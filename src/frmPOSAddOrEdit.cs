@@ -145,8 +145,7 @@ namespace ERP.Win.ProductAttribute
                         }
                         if (obj == null) return;
 
-                        DataTable dt = new DataTable();
-                        dt = (DataTable)obj;
+                        DataTable dt = (DataTable)obj;
                         rmTxtCode.Text = dt.Rows[0]["Code"].ToString();
                         rmTxtName.Text = dt.Rows[0]["Name"].ToString();
                         rmTxtNotes.Text = dt.Rows[0]["Notes"].ToString();
@@ -262,8 +261,7 @@ namespace ERP.Win.ProductAttribute
                 {
                     int index = -1;  //储存分离点
                     int maxLenght = newCode.Length; //储存编码最大长度
-                    char[] intArray = new char[maxLenght];  //储存编码
-                    intArray = code.ToCharArray();
+                    char[] intArray = code.ToCharArray();  //储存编码
 
                     //找分割点
                     for (int intI = intArray.Length - 1; intI >= 0; intI--)

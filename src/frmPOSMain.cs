@@ -157,8 +157,7 @@ namespace ERP.Win.ProductAttribute
                 }
 
                 if (o == null) return;
-                DataTable dtbl = new DataTable();
-                dtbl = (DataTable)o;
+                DataTable dtbl = (DataTable)o;
                 dataGridMain.DataSource = dtbl;
 
                 if (dataItemTypeGuid != "4")

@@ -107,8 +107,7 @@ namespace ERP.Win.ProductAttribute
                     if (obj == null)
                         return;
 
-                    DataTable dt = new DataTable();
-                    dt = (DataTable)obj;
+                    DataTable dt = (DataTable)obj;
                     this.rmTxtCode.Text = dt.Rows[0]["Code"].ToString();
                     this.rmTxtName.Text = dt.Rows[0]["Name"].ToString();
                     this.rmTxtNotes.Text = dt.Rows[0]["Notes"].ToString();
