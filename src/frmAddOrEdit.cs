@@ -44,7 +44,6 @@ namespace ERP.Win.ProductAttribute
         {
             try
             {
-                int num;
                 if (code == "")
                 {
                     return "1";
@@ -54,26 +53,26 @@ namespace ERP.Win.ProductAttribute
                     code = (Convert.ToInt32(code) + 1).ToString();
                     return code;
                 }
-                int num2 = -1;
-                int length = this.newCode.Length;
-                char[] anyOf = code.ToCharArray();
-                for (num = anyOf.Length - 1; num >= 0; num--)
+                int location = -1;
+                int codeMaxLength = this.newCode.Length;
+                char[] characters = code.ToCharArray();
+                for (int i = characters.Length - 1; i >= 0; i--)
                 {
-                    if (!((anyOf[num] >= '0') && (anyOf[num] <= '9')))
+                    if (!((characters[i] >= '0') && (characters[i] <= '9')))
                     {
-                        num2 = num;
+                        location = i;
                         break;
                     }
                 }
-                string str2 = code.Substring(0, num2 + 1);
-                string str3 = code.Substring(num2 + 1, code.Length - str2.Length);
-                int num3 = Convert.ToInt32(str3) + 1;
-                if ((num3.ToString().Length + str2.Length) < length)
+                string preCode = code.Substring(0, location + 1);
+                string midCode = code.Substring(location + 1, code.Length - preCode.Length);
+                int newMidCode = Convert.ToInt32(midCode) + 1;
+                if ((newMidCode.ToString().Length + preCode.Length) < codeMaxLength)
                 {
-                    code = str2 + num3.ToString().PadLeft(length - str2.Length, '0');
+                    code = preCode + newMidCode.ToString().PadLeft(codeMaxLength - preCode.Length, '0');
                     return code;
                 }
-                code = str2 + num3.ToString();
+                code = preCode + newMidCode.ToString();
             }
             catch (Exception exception)
             {
@@ -105,14 +104,14 @@ namespace ERP.Win.ProductAttribute
                     else
                     {
                         this.accesser = new Ixtarix.RCP.NET.NetAccesser(base.FacadeURL, base.LinkType);
-                        object obj2 = this.accesser.DoPostBack("ProductAttribute", Ixtarix.Common.PublicString.UserGuid, "LoadEditData", this.editGuid);
+                        object obj = this.accesser.DoPostBack("ProductAttribute", Ixtarix.Common.PublicString.UserGuid, "LoadEditData", this.editGuid);
                         if (this.accesser.HasError)
                         {
                             base.ShowMessage(this.accesser.Error.Message);
                         }
-                        else if (obj2 != null)
+                        else if (obj != null)
                         {
-                            DataTable table = (DataTable)obj2;
+                            DataTable table = (DataTable)obj;
                             this.rmTxtCode.Text = table.Rows[0]["Code"].ToString();
                             this.rmTxtName.Text = table.Rows[0]["Name"].ToString();
                             this.rmTxtNotes.Text = table.Rows[0]["Notes"].ToString();
@@ -133,24 +132,24 @@ namespace ERP.Win.ProductAttribute
             {
                 this.accesser = new Ixtarix.RCP.NET.NetAccesser(base.FacadeURL, base.LinkType);
                 Hashtable paras = new Hashtable();
-                string str = base.GetHelpCode(this.rmTxtName.Text).ToString();
+                string helpCode = base.GetHelpCode(this.rmTxtName.Text).ToString();
                 paras.Add("Flag", this.flag);
                 paras.Add("EditGuid", this.editGuid);
                 paras.Add("Code", this.rmTxtCode.Text);
                 paras.Add("Name", this.rmTxtName.Text);
-                paras.Add("HelpCode", str);
+                paras.Add("HelpCode", helpCode);
                 paras.Add("Notes", this.rmTxtNotes.Text);
                 paras.Add("DataItemTypeGuid", this.dataItemTypeGuid);
-                object obj2 = this.accesser.DoPostBack("ProductAttribute", Ixtarix.Common.PublicString.UserGuid, "SaveData", paras);
+                object obj = this.accesser.DoPostBack("ProductAttribute", Ixtarix.Common.PublicString.UserGuid, "SaveData", paras);
                 if (this.accesser.HasError)
                 {
                     base.ShowMessage(this.accesser.Error.Message);
                 }
-                else if (obj2 != null)
+                else if (obj != null)
                 {
-                    if (obj2.ToString() != "")
+                    if (obj.ToString() != "")
                     {
-                        base.ShowMessage(obj2.ToString());
+                        base.ShowMessage(obj.ToString());
                         this.rmTxtCode.Focus();
                     }
                     else
@@ -178,16 +177,16 @@ namespace ERP.Win.ProductAttribute
             try
             {
                 this.accesser = new Ixtarix.RCP.NET.NetAccesser(base.FacadeURL, base.LinkType);
-                object obj2 = this.accesser.DoPostBack("ProductAttribute", Ixtarix.Common.PublicString.UserGuid, "ReturnMaxCode", this.dataItemTypeGuid);
+                object obj = this.accesser.DoPostBack("ProductAttribute", Ixtarix.Common.PublicString.UserGuid, "ReturnMaxCode", this.dataItemTypeGuid);
                 if (this.accesser.HasError)
                 {
                     return "";
                 }
-                if (obj2 == null)
+                if (obj == null)
                 {
                     return "";
                 }
-                return obj2.ToString();
+                return obj.ToString();
             }
             catch (Exception exception)
             {

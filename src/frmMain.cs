@@ -133,14 +133,14 @@ namespace ERP.Win.ProductAttribute
             try
             {
                 this.accesser = new Ixtarix.RCP.NET.NetAccesser(base.FacadeURL, base.LinkType);
-                object obj2 = this.accesser.DoPostBack("ProductAttribute", Ixtarix.Common.PublicString.UserGuid, "LoadData", this.dataItemTypeGuid);
+                object obj = this.accesser.DoPostBack("ProductAttribute", Ixtarix.Common.PublicString.UserGuid, "LoadData", this.dataItemTypeGuid);
                 if (this.accesser.HasError)
                 {
                     base.ShowMessage(this.accesser.Error.Message);
                 }
-                else if (obj2 != null)
+                else if (obj != null)
                 {
-                    DataTable table = (DataTable)obj2;
+                    DataTable table = (DataTable)obj;
                     this.dataGridMain.DataSource = table;
                     if (this.dataItemTypeGuid != "4")
                     {
@@ -195,16 +195,16 @@ namespace ERP.Win.ProductAttribute
                     Hashtable paras = new Hashtable();
                     paras.Add("DelGuid", list);
                     paras.Add("DataItemTypeGuid", this.dataItemTypeGuid);
-                    object obj2 = this.accesser.DoPostBack("ProductAttribute", Ixtarix.Common.PublicString.UserGuid, "DeleteData", paras);
+                    object obj = this.accesser.DoPostBack("ProductAttribute", Ixtarix.Common.PublicString.UserGuid, "DeleteData", paras);
                     if (this.accesser.HasError)
                     {
                         base.ShowMessage(this.accesser.Error.Message);
                     }
-                    else if (obj2 != null)
+                    else if (obj != null)
                     {
-                        if (obj2.ToString().ToUpper() != "")
+                        if (obj.ToString().ToUpper() != "")
                         {
-                            base.ShowMessage(obj2.ToString());
+                            base.ShowMessage(obj.ToString());
                         }
                         else
                         {
@@ -241,15 +241,15 @@ namespace ERP.Win.ProductAttribute
                 frmOtherEdit other;
                 frmAddOrEdit edit;
                 int count = this.dataGridMain.SelectedRows.Count;
-                string str = "";
+                string editGuid = "";
                 if (count == 0)
                 {
                     base.ShowMessage("请选择要修改的信息！");
                 }
                 else
                 {
-                    str = this.dataGridMain.SelectedRows[0].Cells["GUID"].Value.ToString();
-                    if (str == "")
+                    editGuid = this.dataGridMain.SelectedRows[0].Cells["GUID"].Value.ToString();
+                    if (editGuid == "")
                     {
                         base.ShowMessage("请选择要修改的信息！");
                     }
@@ -259,7 +259,7 @@ namespace ERP.Win.ProductAttribute
                         other.FacadeURL = base.FacadeURL;
                         other.LinkType = base.LinkType;
                         other.flag = "修改";
-                        other.editGuid = str;
+                        other.editGuid = editGuid;
                         other.dataItemTypeGuid = this.dataItemTypeGuid;
                         if (other.ShowDialog() == DialogResult.OK)
                         {
@@ -272,7 +272,7 @@ namespace ERP.Win.ProductAttribute
                         edit.FacadeURL = base.FacadeURL;
                         edit.LinkType = base.LinkType;
                         edit.flag = "修改";
-                        edit.editGuid = str;
+                        edit.editGuid = editGuid;
                         edit.dataItemTypeGuid = this.dataItemTypeGuid;
                         if (edit.ShowDialog() == DialogResult.OK)
                         {

@@ -260,15 +260,15 @@ namespace ERP.Win.ProductAttribute
                 else
                 {
                     int index = -1;  //储存分离点
-                    int maxLenght = newCode.Length; //储存编码最大长度
-                    char[] intArray = code.ToCharArray();  //储存编码
+                    int maxLength = newCode.Length; //储存编码最大长度
+                    char[] characters = code.ToCharArray();  //储存编码
 
                     //找分割点
-                    for (int intI = intArray.Length - 1; intI >= 0; intI--)
+                    for (int i = characters.Length - 1; i >= 0; i--)
                     {
-                        if (!(intArray[intI] >= '0' && intArray[intI] <= '9'))
+                        if (!(characters[i] >= '0' && characters[i] <= '9'))
                         {
-                            index = intI;
+                            index = i;
                             break;
                         }
                     }
@@ -280,13 +280,13 @@ namespace ERP.Win.ProductAttribute
                     int iNew = Convert.ToInt32(codeOfInt) + 1;
 
                     //拼接成新的编码
-                    if ((iNew.ToString().Length + codeOfStr.Length) >= maxLenght)
+                    if ((iNew.ToString().Length + codeOfStr.Length) >= maxLength)
                     {
                         code = codeOfStr + iNew.ToString();
                     }
                     else
                     {
-                        code = codeOfStr + iNew.ToString().PadLeft(maxLenght - codeOfStr.Length, '0');    //补00
+                        code = codeOfStr + iNew.ToString().PadLeft(maxLength - codeOfStr.Length, '0');    //补00
                     }
                 }
                 return code;

@@ -199,7 +199,7 @@ namespace ERP.Win.ProductAttribute
             try
             {
                 int intselect = dataGridMain.SelectedRows.Count;
-                ArrayList sl = new ArrayList();
+                ArrayList guidList = new ArrayList();
 
                 if (intselect == 0)
                 {
@@ -210,7 +210,7 @@ namespace ERP.Win.ProductAttribute
                 {
                     for (int i = 0; i < intselect; i++)
                     {
-                        sl.Add(dataGridMain.SelectedRows[i].Cells["GUID"].Value.ToString());
+                        guidList.Add(dataGridMain.SelectedRows[i].Cells["GUID"].Value.ToString());
 
                         if (dataGridMain.SelectedRows[i].Cells["Name"].Value.ToString() == "现金")
                         {
@@ -229,7 +229,7 @@ namespace ERP.Win.ProductAttribute
                     {
                         accesser = new NetAccesser(FacadeURL, LinkType);
                         System.Collections.Hashtable parms = new System.Collections.Hashtable();
-                        parms.Add("DelGuid", sl);
+                        parms.Add("DelGuid", guidList);
                         parms.Add("DataItemTypeGuid", dataItemTypeGuid);
                         object o = accesser.DoPostBack("ProductAttribute", PublicString.UserGuid, "POSDeleteData", parms);
                         if (accesser.HasError)
