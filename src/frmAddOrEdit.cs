@@ -260,7 +260,7 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtCode.AttachInfo = "";
             this.rmTxtCode.AutoTab = true;
             this.rmTxtCode.Caption = "编号：";
-            this.rmTxtCode.CaptionWidth = 0x3c;
+            this.rmTxtCode.CaptionWidth = 60;
             this.rmTxtCode.Code = "";
             this.rmTxtCode.CtrlObject = null;
             this.rmTxtCode.DataSelectType = "";
@@ -273,7 +273,7 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtCode.IsSpaceAllSelect = false;
             this.rmTxtCode.LinkType = emLinkType.TCP;
             this.rmTxtCode.Location = new Point(13, 13);
-            this.rmTxtCode.MaxLength = 0x7fff;
+            this.rmTxtCode.MaxLength = 32767;
             this.rmTxtCode.Multiline = false;
             this.rmTxtCode.Name = "rmTxtCode";
             this.rmTxtCode.NetInfo = "";
@@ -298,7 +298,7 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtName.AttachInfo = "";
             this.rmTxtName.AutoTab = true;
             this.rmTxtName.Caption = "名称：";
-            this.rmTxtName.CaptionWidth = 0x3c;
+            this.rmTxtName.CaptionWidth = 60;
             this.rmTxtName.Code = "";
             this.rmTxtName.CtrlObject = null;
             this.rmTxtName.DataSelectType = "";
@@ -311,7 +311,7 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtName.IsSpaceAllSelect = false;
             this.rmTxtName.LinkType = emLinkType.TCP;
             this.rmTxtName.Location = new Point(13, 40);
-            this.rmTxtName.MaxLength = 0x7fff;
+            this.rmTxtName.MaxLength = 32767;
             this.rmTxtName.Multiline = false;
             this.rmTxtName.Name = "rmTxtName";
             this.rmTxtName.NetInfo = "";
@@ -336,7 +336,7 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtNotes.AttachInfo = "";
             this.rmTxtNotes.AutoTab = true;
             this.rmTxtNotes.Caption = "备注：";
-            this.rmTxtNotes.CaptionWidth = 0x3c;
+            this.rmTxtNotes.CaptionWidth = 60;
             this.rmTxtNotes.Code = "";
             this.rmTxtNotes.CtrlObject = null;
             this.rmTxtNotes.DataSelectType = "";
@@ -348,8 +348,8 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtNotes.IsMust = false;
             this.rmTxtNotes.IsSpaceAllSelect = false;
             this.rmTxtNotes.LinkType = emLinkType.TCP;
-            this.rmTxtNotes.Location = new Point(13, 0x43);
-            this.rmTxtNotes.MaxLength = 0x7fff;
+            this.rmTxtNotes.Location = new Point(13, 67);
+            this.rmTxtNotes.MaxLength = 32767;
             this.rmTxtNotes.Multiline = false;
             this.rmTxtNotes.Name = "rmTxtNotes";
             this.rmTxtNotes.NetInfo = "";
@@ -370,15 +370,15 @@ namespace ERP.Win.ProductAttribute
             this.rmTxtNotes.TextBoxEnabled = true;
             this.rmTxtNotes.Type = emTextBoxType.TextBox;
             this.rmTxtNotes.Value = "";
-            this.btnOK.Location = new Point(0x72, 0x72);
+            this.btnOK.Location = new Point(114, 114);
             this.btnOK.Name = "btnOK";
-            this.btnOK.Size = new Size(0x4b, 0x17);
+            this.btnOK.Size = new Size(75, 23);
             this.btnOK.TabIndex = 3;
             this.btnOK.Text = "确定";
             this.btnOK.UseVisualStyleBackColor = true;
-            this.btnCancle.Location = new Point(0xc3, 0x72);
+            this.btnCancle.Location = new Point(195, 114);
             this.btnCancle.Name = "btnCancle";
-            this.btnCancle.Size = new Size(0x4b, 0x17);
+            this.btnCancle.Size = new Size(75, 23);
             this.btnCancle.TabIndex = 4;
             this.btnCancle.Text = "取消";
             this.btnCancle.UseVisualStyleBackColor = true;
@@ -389,7 +389,7 @@ namespace ERP.Win.ProductAttribute
             this.groupBox1.TabStop = false;
             base.AutoScaleDimensions = new SizeF(6f, 12f);
             base.AutoScaleMode = AutoScaleMode.Font;
-            base.ClientSize = new Size(0x124, 0x95);
+            base.ClientSize = new Size(292, 149);
             base.Controls.Add(this.groupBox1);
             base.Controls.Add(this.btnCancle);
             base.Controls.Add(this.btnOK);
